@@ -79,22 +79,23 @@ namespace DORDELIO
 
 		private void ALADINInstallerClass_RollBack(object sender, System.Configuration.Install.InstallEventArgs e)
         {
-            string SourcePath = Context.Parameters["source"];
-            DeleteResources(SourcePath);
+            string TargetDirectory = Context.Parameters["target"];
+            DeleteResources(TargetDirectory);
 		}
 
 		private void ALADINInstallerClass_Uninstall(object sender, System.Configuration.Install.InstallEventArgs e)
 		{
-            string SourcePath = Context.Parameters["source"];
-            DeleteResources(SourcePath);
+            string TargetDirectory = Context.Parameters["target"];
+            DeleteResources(TargetDirectory);
 		}
 
         #region Files With Directories
         /// <summary>
-        /// Gets the source folder, not the target, and may get null. It removes nothing.
+        /// Removes the target folder with the files and subfolders that the install put there.
         /// </summary>
         private void DeleteResources(string folder)
         {
+            Directory.Delete(folder, true);
         }
         #endregion
     }
