@@ -92,10 +92,17 @@ namespace DORDELIO
         #region Files With Directories
         /// <summary>
         /// Removes the target folder with the files and subfolders that the install put there.
+        /// A folder that is not there, e.g. after a File-Copy-Error, leaves nothing to remove.
         /// </summary>
         private void DeleteResources(string folder)
         {
-            Directory.Delete(folder, true);
+            try
+            {
+                Directory.Delete(folder, true);
+            }
+            catch (DirectoryNotFoundException)
+            {
+            }
         }
         #endregion
     }

@@ -34,6 +34,8 @@ public class InstallerTests
 		InstallHost.Main(new[] { "target=" + target, "source=" + source, "action=" + action });
 		Assert.False(Directory.Exists(target));
 		Assert.True(File.Exists(Archive));
+		// Once more, with no target left, as after a File-Copy-Error: the step still ends.
+		InstallHost.Main(new[] { "target=" + target, "source=" + source, "action=" + action });
 	}
 
 	[Fact]
