@@ -60,10 +60,10 @@ namespace DORDELIO
                 try
                 {
                     SourcePath = Path.Combine(SourcePath, "resourceVALBEVEX.vdt");
-                    FastZip zip1 = new FastZip();
+                    FastZip fastZip = new FastZip();
                     // An empty file filter extracts every entry. The archive is opened as a zip
                     // even though its extension is .vdt.
-                    zip1.ExtractZip(SourcePath, TargetDirectory, "");
+                    fastZip.ExtractZip(SourcePath, TargetDirectory, "");
                 }
                 catch (Exception copyException)
                 {
