@@ -70,7 +70,7 @@ namespace DORDELIO
                     // Errors are shown here and then swallowed, and the outer catch swallows the
                     // rest. A missing or broken archive therefore never aborts or rolls back the
                     // installation.
-                    MessageBox.Show("File-Copy-Error:" + Environment.NewLine + copyException.Message.ToString(), "File-Copy-Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("File-Copy-Error:" + Environment.NewLine + copyException.Message, "File-Copy-Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
 			}
